@@ -18,7 +18,7 @@ namespace AldeTia
         // solo per connessioni web HTTP troppo lente rispetto agli standard (windows non mostra correttamente la variazione percentuale)
         private long tmpDownloadedData;
 
-        private static string BASE_URL = "http://203.0.113.10/update/";
+        private static string BASE_URL = Properties.Settings.Default.BaseUrl;
 
         private string COMPRESSED_URL = "zipped/"; // compressed files
         private string COMPRESSED_EXT = ".zip";
