@@ -58,7 +58,11 @@ namespace AldeTia
             }
 
             prgDownloadStatus.Refresh();
-            prgDownloadStatus.CreateGraphics().DrawString(percent.ToString() + "%", new Font("Arial", (float)8.25, FontStyle.Regular), Brushes.Black, new PointF(prgDownloadStatus.Width / 2 - 10, prgDownloadStatus.Height / 2 - 7));
+            using (Graphics g = prgDownloadStatus.CreateGraphics())
+            using (Font font = new Font("Arial", (float)8.25, FontStyle.Regular))
+            {
+                g.DrawString(percent.ToString() + "%", font, Brushes.Black, new PointF(prgDownloadStatus.Width / 2 - 10, prgDownloadStatus.Height / 2 - 7));
+            }
         }
 
         private void UpdateCheckUpdates(bool newValue)
