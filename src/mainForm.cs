@@ -535,6 +535,7 @@ namespace AldeTia
             if (!updating)
             {
                 // lancio un thread asincrono per la parte update.
+                updating = true;
                 Thread updateInBackground = new Thread(UpdateThread);
                 updateInBackground.Start();
             }
