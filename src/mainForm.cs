@@ -32,6 +32,7 @@ namespace AldeTia
         // variabile per stato di sistema in uso dell'utente
         private bool downloadCompleted = false;
         private bool downloadError = false;
+        private bool updateError = false; // un file non e' stato aggiornato in questo controllo
         private bool updating;
 
         private byte[] tmpZipData;
@@ -174,6 +175,7 @@ namespace AldeTia
                         else
                         {
                             SafeStatusAppendText("Errore nel download del file." + Environment.NewLine);
+                            updateError = true;
                         }
                         // finito il download file
                         SafeUpdateProgressBar(100);
@@ -182,12 +184,17 @@ namespace AldeTia
                 catch (Exception ex)
                 {
                     SafeStatusAppendText("Errore " + ex.GetBaseException().ToString() + Environment.NewLine);
+                    updateError = true;
                 }
             }
 
-            //Cancello il vecchio filelist e rinomino quello scaricato temporaneamente come filelist per far si che sia usato come riferimento in prossime modifiche
-            File.Delete("filelist.txt");
-            File.Move("tmp_filelist.txt", "filelist.txt");
+            //Se tutti i file sono aggiornati cancello il vecchio filelist e rinomino quello scaricato temporaneamente come filelist per far si che sia usato come riferimento in prossime modifiche,
+            //altrimenti tengo il vecchio filelist per riscaricare al prossimo controllo i file non aggiornati
+            if (!updateError)
+            {
+                File.Delete("filelist.txt");
+                File.Move("tmp_filelist.txt", "filelist.txt");
+            }
         }
         #endregion
 
@@ -200,101 +207,113 @@ namespace AldeTia
             string hashKey;
 
 
-            while ((hashKey = sr.ReadLine()) != null)
+            try
             {
-                string[] listInformation = hashKey.Split('|');
-                SafeUpdateProgressBar(0);
-                string localFileName = listInformation[1];
-                SafeStatusAppendText("Nome del file: " + localFileName + Environment.NewLine);
-                bool errorFile = false;
-                string checkLocalMd5Hash = null;
-                try
+                while ((hashKey = sr.ReadLine()) != null)
                 {
-                    checkLocalMd5Hash = GenerateMD5.MD5Hash(localFileName);
-                }
-                catch (FileNotFoundException)
-                {
-                    errorFile = true;
-                }
-                if (!GenerateMD5.VerifyMD5Hash(checkLocalMd5Hash, listInformation[0]) || errorFile)
-                {
-                    // il file è diverso o mancante, avvio il download della versione compressa
-                    SafeStatusAppendText("Il file e' cambiato, procedo con il download della nuova versione." + Environment.NewLine);
-                    downloadCompleted = false;
-                    downloadError = false;
-
-
-                    // STEP 1: SCARICO IL FILE E DECOMPRIMO IN LOCALE
-                    tmpDownloadedData = 0;
+                    string[] listInformation = hashKey.Split('|');
+                    SafeUpdateProgressBar(0);
+                    string localFileName = listInformation[1];
+                    SafeStatusAppendText("Nome del file: " + localFileName + Environment.NewLine);
+                    bool errorFile = false;
+                    string checkLocalMd5Hash = null;
+                    try
                     {
-                        WebClient wc = new WebClient();
-                        Uri fileToDownload = new Uri(BASE_URL + COMPRESSED_URL + localFileName.Split('.')[0] + COMPRESSED_EXT);
-                        wc.DownloadDataCompleted += DownloadFileCompletedCallback;
-                        wc.DownloadProgressChanged += DownloadProgressCallback;
-                        wc.DownloadDataAsync(fileToDownload, localFileName);
-                        while (!downloadCompleted)
-                        {
-                            Thread.Sleep(500);
-                        }
+                        checkLocalMd5Hash = GenerateMD5.MD5Hash(localFileName);
+                    }
+                    catch (FileNotFoundException)
+                    {
+                        errorFile = true;
+                    }
+                    if (!GenerateMD5.VerifyMD5Hash(checkLocalMd5Hash, listInformation[0]) || errorFile)
+                    {
+                        // il file è diverso o mancante, avvio il download della versione compressa
+                        SafeStatusAppendText("Il file e' cambiato, procedo con il download della nuova versione." + Environment.NewLine);
                         downloadCompleted = false;
-                        wc.Dispose();
-                        if (!downloadError)
+                        downloadError = false;
+
+
+                        // STEP 1: SCARICO IL FILE E DECOMPRIMO IN LOCALE
+                        tmpDownloadedData = 0;
                         {
-                            /* uso memory buffer */
-                            SafeStatusAppendText("Decompressione in corso..." + Environment.NewLine);
-                            MemoryStream ms = new MemoryStream(tmpZipData);
-
-                            using (ICSharpCode.SharpZipLib.Zip.ZipInputStream s = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(ms))
+                            WebClient wc = new WebClient();
+                            Uri fileToDownload = new Uri(BASE_URL + COMPRESSED_URL + localFileName.Split('.')[0] + COMPRESSED_EXT);
+                            wc.DownloadDataCompleted += DownloadFileCompletedCallback;
+                            wc.DownloadProgressChanged += DownloadProgressCallback;
+                            wc.DownloadDataAsync(fileToDownload, localFileName);
+                            while (!downloadCompleted)
                             {
-                                ICSharpCode.SharpZipLib.Zip.ZipEntry theEntry;
-                                while ((theEntry = s.GetNextEntry()) != null)
+                                Thread.Sleep(500);
+                            }
+                            downloadCompleted = false;
+                            wc.Dispose();
+                            if (!downloadError)
+                            {
+                                /* uso memory buffer */
+                                SafeStatusAppendText("Decompressione in corso..." + Environment.NewLine);
+                                MemoryStream ms = new MemoryStream(tmpZipData);
+
+                                using (ICSharpCode.SharpZipLib.Zip.ZipInputStream s = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(ms))
                                 {
-
-                                    string directoryName = Path.GetFileName(theEntry.Name);
-                                    string entryPath = ResolveEntryPath(theEntry.Name);
-                                    if (directoryName != String.Empty && entryPath != null)
+                                    ICSharpCode.SharpZipLib.Zip.ZipEntry theEntry;
+                                    while ((theEntry = s.GetNextEntry()) != null)
                                     {
-                                        using (FileStream streamWriter = File.Create(entryPath))
-                                        {
-                                            int size = 2048;
-                                            byte[] data = new byte[2048];
 
-                                            while (true)
+                                        string directoryName = Path.GetFileName(theEntry.Name);
+                                        string entryPath = ResolveEntryPath(theEntry.Name);
+                                        if (directoryName != String.Empty && entryPath != null)
+                                        {
+                                            using (FileStream streamWriter = File.Create(entryPath))
                                             {
-                                                size = s.Read(data, 0, data.Length);
-                                                if (size > 0)
+                                                int size = 2048;
+                                                byte[] data = new byte[2048];
+
+                                                while (true)
                                                 {
-                                                    streamWriter.Write(data, 0, size);
+                                                    size = s.Read(data, 0, data.Length);
+                                                    if (size > 0)
+                                                    {
+                                                        streamWriter.Write(data, 0, size);
+                                                    }
+                                                    else
+                                                    {
+                                                        break;
+                                                    }
                                                 }
-                                                else
-                                                {
-                                                    break;
-                                                }
+                                                streamWriter.Flush();
+                                                streamWriter.Close();
                                             }
-                                            streamWriter.Flush();
-                                            streamWriter.Close();
                                         }
                                     }
                                 }
                             }
-                        }
-                        else
-                        {
-                            SafeStatusAppendText("Errore nel download del file." + Environment.NewLine);
-                        }
+                            else
+                            {
+                                SafeStatusAppendText("Errore nel download del file." + Environment.NewLine);
+                                updateError = true;
+                            }
 
-                        // finito il download del file
+                            // finito il download del file
+                            SafeUpdateProgressBar(100);
+                        }
+                    }
+                    else
+                    {
                         SafeUpdateProgressBar(100);
+                        SafeStatusAppendText("File aggiornato." + Environment.NewLine);
+                        Thread.Sleep(500);
                     }
                 }
-                else
-                {
-                    SafeUpdateProgressBar(100);
-                    SafeStatusAppendText("File aggiornato." + Environment.NewLine);
-                    Thread.Sleep(500);
-                }
             }
-            sr.Close();
+            finally
+            {
+                sr.Close();
+            }
+            if (updateError)
+            {
+                // un file non e' stato aggiornato: senza filelist il prossimo controllo riverifica tutti i files
+                File.Delete("filelist.txt");
+            }
         }
         #endregion UpdateFlTOOLING
 
@@ -443,6 +462,7 @@ namespace AldeTia
 
 
             updating = true;
+            updateError = false;
 
             // verifico la versione attuale del file in server e verifico se corrisponde alla versione locale.
             try
@@ -503,6 +523,28 @@ namespace AldeTia
                 {
                     WebClient wc = new WebClient();
                     wc.DownloadFile(BASE_URL + "filelist.txt", "filelist.txt");
+                    FullDownloadFunction();
+                }
+                catch (Exception fileDownloadError)
+                {
+                    SafeStatusAppendText(fileDownloadError.ToString());
+                    File.Delete("filelist.txt"); // senza filelist il prossimo controllo riverifica tutti i files
+                    updating = false;
+                    return;
+                }
+            }
+            else
+            {
+                try
+                {
+                    WebClient wc1 = new WebClient();
+                    byte[] data = wc1.DownloadData(BASE_URL + "filelist.txt");
+                    string md5Online = GenerateMD5.MD5Hash(data);
+                    string md5Offline = GenerateMD5.MD5Hash("filelist.txt");
+                    if (!GenerateMD5.VerifyMD5Hash(md5Online, md5Offline))
+                    {
+                        UpdateChangedFilesFunction();
+                    }
                 }
                 catch (Exception fileDownloadError)
                 {
@@ -510,18 +552,12 @@ namespace AldeTia
                     updating = false;
                     return;
                 }
-                FullDownloadFunction();
             }
-            else
+            if (updateError)
             {
-                WebClient wc1 = new WebClient();
-                byte[] data = wc1.DownloadData(BASE_URL + "filelist.txt");
-                string md5Online = GenerateMD5.MD5Hash(data);
-                string md5Offline = GenerateMD5.MD5Hash("filelist.txt");
-                if (!GenerateMD5.VerifyMD5Hash(md5Online, md5Offline))
-                {
-                    UpdateChangedFilesFunction();
-                }
+                updating = false;
+                SafeStatusAppendText(Environment.NewLine + "Copia locale non sincronizzata." + Environment.NewLine);
+                return;
             }
             SafeStatusAppendText(Environment.NewLine + "Copia locale sincronizzata." + Environment.NewLine);
             updating = false;

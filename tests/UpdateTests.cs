@@ -120,6 +120,29 @@ namespace AldeTia.Tests
         }
 
         [Fact]
+        public void ChangedFileThatCouldNotBeWrittenIsFetchedOnTheNextCheck()
+        {
+            StartServer();
+            Sync().Dispose();
+            StopServer();
+            File.WriteAllText(Path.Combine(serverFolder, "map0.mul"), "new map");
+            StartServer();
+            File.Delete("map0.mul");
+            Directory.CreateDirectory("map0.mul");
+
+            using (Form form = new mainForm())
+            {
+                form.Show();
+                ClickCheckUpdate(form, () => Find(form, "txtStatus").Text.Contains("Copia locale non sincronizzata."));
+                Assert.False(Find(form, "btnLaunchFL").Enabled);
+
+                Directory.Delete("map0.mul");
+                ClickCheckUpdate(form, () => Find(form, "btnLaunchFL").Enabled);
+            }
+            Assert.Equal("new map", File.ReadAllText("map0.mul"));
+        }
+
+        [Fact]
         public void ForceFetchesLocallyAlteredFileAgain()
         {
             StartServer();
