@@ -144,9 +144,9 @@ namespace AldeTia
                                 while ((theEntry = s.GetNextEntry()) != null)
                                 {
 
-                                    string directoryName = Path.GetFileName(theEntry.Name);
+                                    string fileName = Path.GetFileName(theEntry.Name);
                                     string entryPath = ResolveEntryPath(theEntry.Name);
-                                    if (directoryName != String.Empty && entryPath != null)
+                                    if (fileName != String.Empty && entryPath != null)
                                     {
                                         using (FileStream streamWriter = File.Create(entryPath))
                                         {
@@ -259,9 +259,9 @@ namespace AldeTia
                                     while ((theEntry = s.GetNextEntry()) != null)
                                     {
 
-                                        string directoryName = Path.GetFileName(theEntry.Name);
+                                        string fileName = Path.GetFileName(theEntry.Name);
                                         string entryPath = ResolveEntryPath(theEntry.Name);
-                                        if (directoryName != String.Empty && entryPath != null)
+                                        if (fileName != String.Empty && entryPath != null)
                                         {
                                             using (FileStream streamWriter = File.Create(entryPath))
                                             {
@@ -408,9 +408,9 @@ namespace AldeTia
                 while ((theEntry = s.GetNextEntry()) != null)
                 {
 
-                    string directoryName = Path.GetFileName(theEntry.Name);
+                    string fileName = Path.GetFileName(theEntry.Name);
                     string entryPath = ResolveEntryPath(theEntry.Name);
-                    if (directoryName != String.Empty && entryPath != null)
+                    if (fileName != String.Empty && entryPath != null)
                     {
                         using (FileStream streamWriter = File.Create(entryPath))
                         {
