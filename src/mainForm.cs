@@ -52,7 +52,7 @@ namespace AldeTia
             }
             prgDownloadStatus.Value = newValue;
 
-            int percent = (int)(((double)prgDownloadStatus.Value / (double)prgDownloadStatus.Maximum) * 100);
+            int percent = (int)((double)prgDownloadStatus.Value / prgDownloadStatus.Maximum * 100);
             if (percent < 0)
             {
                 percent = 0;
@@ -60,7 +60,7 @@ namespace AldeTia
 
             prgDownloadStatus.Refresh();
             using (Graphics g = prgDownloadStatus.CreateGraphics())
-            using (Font font = new Font("Arial", (float)8.25, FontStyle.Regular))
+            using (Font font = new Font("Arial", 8.25F, FontStyle.Regular))
             {
                 g.DrawString(percent.ToString() + "%", font, Brushes.Black, new PointF(prgDownloadStatus.Width / 2 - 10, prgDownloadStatus.Height / 2 - 7));
             }
@@ -361,18 +361,18 @@ namespace AldeTia
             if (monoBased)
             {
                 tmpDownloadedData += e.BytesReceived;
-                ProgressBarPercentage = (int)(((float)tmpDownloadedData / (float)e.TotalBytesToReceive) * 100);
+                ProgressBarPercentage = (int)((float)tmpDownloadedData / e.TotalBytesToReceive * 100);
             }
             else
             {
-                ProgressBarPercentage = (int)(((float)e.BytesReceived / (float)e.TotalBytesToReceive) * 100);
+                ProgressBarPercentage = (int)((float)e.BytesReceived / e.TotalBytesToReceive * 100);
             }
             SafeUpdateProgressBar(ProgressBarPercentage);
         }
 
         private void DownloadFileCompletedCallback(object sender, DownloadDataCompletedEventArgs e)
         {
-            if (e.Cancelled == true || e.Error != null)
+            if (e.Cancelled || e.Error != null)
             {
                 SafeStatusAppendText("Impossibile scaricare il file." + Environment.NewLine);
                 downloadError = true;
