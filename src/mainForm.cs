@@ -315,7 +315,7 @@ namespace AldeTia
                 File.Delete("filelist.txt");
             }
         }
-        #endregion UpdateFlTOOLING
+        #endregion FullDownloadTOOLING
 
         #region FileDownloadingTOOLING
         private void SafeUpdateProgressBar(int newValue)
